@@ -337,6 +337,66 @@ namespace Layouts.TypedCell
     }
 }
 
+namespace Layouts.Trailer
+{
+    /// <summary>
+    /// 16 bytes: the page type and its repeat, a signature, a checksum and the page's 64-bit id.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct TrailerRecord
+    {
+        public XstReader.Eptype Type;
+
+        public XstReader.Eptype TypeRepeat;
+
+        public ushort Signature;
+
+        public uint Checksum;
+
+        public ulong Id;
+    }
+}
+
+namespace Layouts.Reference
+{
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct ReferenceRecord
+    {
+        public uint Id;
+
+        public uint Offset;
+    }
+}
+
+namespace Layouts.Owner
+{
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct OwnerRecord
+    {
+        public ulong Id;
+
+        public ulong Offset;
+    }
+}
+
+namespace Layouts.PropertyValue
+{
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct PropertyValueRecord
+    {
+        public uint Value;
+    }
+}
+
+namespace Layouts.Node
+{
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct NodeRecord
+    {
+        public uint Id;
+    }
+}
+
 namespace XstReader
 {
     public enum BodyType
@@ -392,5 +452,26 @@ namespace XstReader
     {
         attInvisibleInHtml = 1u,
         attRenderedInBody = 4u
+    }
+
+    /// <summary>
+    /// Byte-backed like EbType: a page type takes one byte.
+    /// </summary>
+    public enum Eptype : byte
+    {
+    }
+
+    /// <summary>
+    /// A property id takes two bytes.
+    /// </summary>
+    public enum EpropertyTag : ushort
+    {
+    }
+
+    /// <summary>
+    /// A property type takes two bytes, so PropertyEntryRecord.Value sits at offset 4.
+    /// </summary>
+    public enum EpropertyType : ushort
+    {
     }
 }
